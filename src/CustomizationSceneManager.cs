@@ -1,0 +1,12 @@
+public class CustomizationSceneManager : UnityEngine.MonoBehaviour {
+
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	}
+}
