@@ -159,16 +159,16 @@ public class MainGameGUI : MonoBehaviour
 			{
 				if (gamePlayGui.gamePlayButtons.pauseButtonFrame.pauseButton.controlIsEnabled)
 				{
-					gamePlayGui.gamePlayButtons.pauseButtonFrame.pauseButton.SetControlState(UIButton.CONTROL_STATE.PRESSED);
+					gamePlayGui.gamePlayButtons.pauseButtonFrame.pauseButton.SetControlState(UIButton.CONTROL_STATE.ACTIVE);
 					gamePlayGui.gamePlayButtons.pauseButtonFrame.pauseButton.scriptWithMethodToInvoke.Invoke(
 						gamePlayGui.gamePlayButtons.pauseButtonFrame.pauseButton.methodToInvoke, 0.0f);
 				}
 			}
 			else if (levelPausedGui.levelPausedButtonFrame.gameObject.active)
 			{
-				levelPausedGui.levelPausedButtonFrame.backButton.SetControlState(UIButton.CONTROL_STATE.PRESSED);
+				levelPausedGui.levelPausedButtonFrame.backButton.SetControlState(UIButton.CONTROL_STATE.ACTIVE);
 				
-				// The back handler is invoked a frame later so the PRESSED state set above is
+				// The back handler is invoked a frame later so the ACTIVE state set above is
 				// shown first.
 				StartCoroutine(CoRtEscapePausedVisible());
 			}

@@ -41,11 +41,11 @@ public class MoveButtonController : MonoBehaviour, IToggledGui
 			// current direction.
 			if (GameInput.instance.useGUIasInput)
 			{
-				if (moveForwardButton.controlState == UIButton.CONTROL_STATE.PRESSED)
+				if (moveForwardButton.controlState == UIButton.CONTROL_STATE.ACTIVE)
 				{
 					GameInput.instance.ForwardBackward = 1.0f;
 				}
-				else if (moveReverseButton.controlState == UIButton.CONTROL_STATE.PRESSED)
+				else if (moveReverseButton.controlState == UIButton.CONTROL_STATE.ACTIVE)
 				{
 					GameInput.instance.ForwardBackward = -1.0f;
 				}
@@ -58,11 +58,11 @@ public class MoveButtonController : MonoBehaviour, IToggledGui
 			{
 				if (GameInput.instance.ForwardBackward > 0.0f)
 				{
-					moveForwardButton.SetControlState(UIButton.CONTROL_STATE.PRESSED);
+					moveForwardButton.SetControlState(UIButton.CONTROL_STATE.ACTIVE);
 				}
 				else if (GameInput.instance.ForwardBackward < 0.0f)
 				{
-					moveReverseButton.SetControlState(UIButton.CONTROL_STATE.PRESSED);
+					moveReverseButton.SetControlState(UIButton.CONTROL_STATE.ACTIVE);
 				}
 				else
 				{
