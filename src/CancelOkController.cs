@@ -26,12 +26,13 @@ public class CancelOkController : MonoBehaviour
 
     /// <summary>
     /// Waits one frame before loading "mainGame", so the scene change happens outside the button's
-    /// click handler.
+    /// click handler. Like the tutorial's own skip, it clears the first-time flag.
     /// </summary>
     IEnumerator CoroutineOk()
     {
         yield return 0;
         Application.LoadLevel("mainGame");
+        ApplicationManager.instance.isFirstTime = false;
     }
 
     void OnCancelButton()
