@@ -100,6 +100,7 @@ public class CarTilt : MonoBehaviour
 
             if (isResting == true)
             {
+                DoResting();
             }
         }
     }

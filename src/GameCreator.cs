@@ -349,6 +349,8 @@ public class GameCreator : MonoBehaviour
 						
 			result = CreateNOS();
 			
+			CreateCharacterCollider();
+			
 			result = CreateCharacter(characterIndex);
 		}
 		

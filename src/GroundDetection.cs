@@ -15,9 +15,20 @@ public class GroundDetection : MonoBehaviour {
 	public WheelCollider wheelCollider;
 	
 	void Start () {
+		// Each wheel's probe registers with its bike, the root above the wheel.
+		Create(transform.root.gameObject);
 	}
 	
 	void Update () {
+	}
+	
+	void FixedUpdate () {
+		// Each physics step the bike is on the ground only while every one of its probes is.
+		bool allOnGround = true;
+		foreach (GroundDetection probe in groundDetectorDictionary[transform.root.gameObject]) {
+			allOnGround &= probe.DetectTerrain();
+		}
+		isAllWheelOnGround = allOnGround;
 	}
 	
 	public void Create(GameObject parentGo)
