@@ -188,6 +188,7 @@ public class PurchaseManager : MonoBehaviour
 		if (PurchaseStatusDialog.Exists())
 		{
 			PurchaseStatusDialog.instance.PurchaseMode = ePurchaseMode.PURCHASE;
+			PleaseWaitPurchase.instance.PurchaseMode = ePurchaseMode.PURCHASE;
 		}
 		IsInPurchase = true;
 	}

@@ -50,9 +50,14 @@ public class Start : MarshalByRefObject
 	/// </summary>
 	public static string Prefs(string name, params string[] lines)
 	{
-		string file = Path.Combine(Path.GetTempPath(), "game-tests-" + name + ".txt");
+		string file = PrefsFile(name);
 		File.WriteAllLines(file, lines);
 		return file;
+	}
+
+	public static string PrefsFile(string name)
+	{
+		return Path.Combine(Path.GetTempPath(), "game-tests-" + name + ".txt");
 	}
 
 	/// <summary>
