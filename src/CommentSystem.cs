@@ -135,6 +135,7 @@ public class CommentSystem : MonoBehaviour {
 	{
 		LoadLastCommentWarningDate();
 		LoadElapsedPlayingSecondsInAweek();
+		LoadHasCommented();
 	}
 	
 	public void SaveCommentWarningYear()

@@ -16,6 +16,12 @@ public class Start : MarshalByRefObject
 	/// From the start to the first level's play: splash, menu, customization, the first tile,
 	/// Play, the tutorial skipped with a key, Ready-Go.
 	/// </summary>
+	/// <summary>
+	/// The proxy setting each start gets: none, so no run reaches the network, unless a test
+	/// points it at a server of its own.
+	/// </summary>
+	public static string Proxy;
+
 	public const string ToFirstLevel = "wait 8.5\nclick Play\nwait 0.8\nclick LevelListButton 0\nwait 0.1\nclick Play\nwait 0.7\nkey Space\nwait 3.3\n";
 
 	public static string Run(string prefs, string script, params string[] args)
@@ -87,6 +93,7 @@ public class Start : MarshalByRefObject
 
 	static Start Remote()
 	{
+		Environment.SetEnvironmentVariable("http_proxy", Proxy);
 		AppDomainSetup setup = new AppDomainSetup();
 		setup.ApplicationBase = AppDomain.CurrentDomain.BaseDirectory;
 		AppDomain domain = AppDomain.CreateDomain("start", null, setup);
