@@ -39,21 +39,6 @@ namespace UnityEngine
 			return !IsNull(o);
 		}
 
-		public override bool Equals(object other)
-		{
-			return ReferenceEquals(this, other);
-		}
-
-		public override int GetHashCode()
-		{
-			return base.GetHashCode();
-		}
-
-		public override string ToString()
-		{
-			return name + " (" + GetType().Name + ")";
-		}
-
 		/// <summary>
 		/// Only prefabs from Resources.Load are instantiated here: each call builds a fresh copy.
 		/// </summary>

@@ -8,7 +8,6 @@ namespace UnityEngine
 	public enum ForceMode
 	{
 		Force,
-		Acceleration,
 		Impulse,
 		VelocityChange
 	}
@@ -78,9 +77,6 @@ namespace UnityEngine
 			{
 			case ForceMode.Force:
 				acceleration += force / mass;
-				break;
-			case ForceMode.Acceleration:
-				acceleration += force;
 				break;
 			case ForceMode.Impulse:
 				velocity += force / mass;
@@ -205,7 +201,6 @@ namespace UnityEngine
 
 	public struct WheelHit
 	{
-		public Collider collider;
 		public Vector3 point;
 	}
 
