@@ -68,7 +68,7 @@ public static class Program
 			{
 				Command(line.Split(new char[] { ' ' }, 2), output);
 			}
-			catch (FormatException)
+			catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException)
 			{
 				output.WriteLine("bad command " + line);
 			}
