@@ -48,6 +48,8 @@ public class Start : MarshalByRefObject
 		all.Add(prefs);
 		StringWriter output = new StringWriter();
 		Assert.Equal(0, Program.Run(all.ToArray(), new StringReader(script), output));
+		// A script's exception is printed and the run goes on, as in the engine; none is expected.
+		Assert.DoesNotContain("exception ", output.ToString());
 		return output.ToString();
 	}
 
