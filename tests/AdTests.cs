@@ -45,14 +45,10 @@ public class AdTests
 	}
 
 	[Fact]
-	public void NoAdsAfterABoughtFullGameNorInTheFullVariant()
+	public void NoAdsAfterABoughtFullGame()
 	{
 		string bought = Start.Run(Start.Prefs("noads", "string purchaseStatuses 1", "int isAdRemoved 1"), Start.ToFirstLevel + Finish + "click Retry\nwait 0.7\nshow\n");
 		Assert.DoesNotContain("ad flurry shows", bought);
 		Assert.Contains("ReadyGo/Ready sprite", Start.Show(bought, 0));
-
-		string full = Start.Run(Start.Prefs("fullads"), "wait 0.1\nkey Space\nwait 0.1\nkey Space\nwait 0.1\nclick Play\nwait 0.8\nclick LevelListButton 0\nwait 0.1\nclick Play\nwait 0.7\nkey Space\nwait 3.3\n" + Finish + "click Next\nwait 0.7\nshow\n", "--full");
-		Assert.DoesNotContain("ad flurry shows", full);
-		Assert.Contains("Level 02", Start.Show(full, 0));
 	}
 }

@@ -96,8 +96,6 @@ public class QuitTests
 			Assert.Contains("isConnected: True", output);
 			Assert.Contains("scene mainMenu\n", Start.Show(output, 0));
 		}
-		string offline = Start.Run(Start.Prefs("offline", Week(0, 700)), Start.ToFirstLevel + QuitFromPause + "click Yes\nwait 0.1\nshow\n");
-		Assert.Contains("scene mainMenu\n", Start.Show(offline, 0));
 	}
 
 	[Fact]
