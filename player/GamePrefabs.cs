@@ -83,10 +83,6 @@ internal static class GamePrefabs
 		GameObject indicator = Build.Object("LevelIndicator", root, 450f, 380f);
 		indicator.AddComponent<LevelIndicatorController>().levelText = indicator.AddComponent<SpriteText>();
 
-		GameObject coinState = Build.Object("CoinState", root, 0f, 250f);
-		coinState.AddComponent<SpriteText>();
-		coinState.AddComponent<CoinState>();
-
 		GameObject quit = Build.Frame(root, "QuitConfirm", 600f, 400f);
 		GameQuitConfirmController quitController = quit.AddComponent<GameQuitConfirmController>();
 		Build.Text(quit, "QuitText", 0f, 100f, "QUIT TO THE MENU?");
@@ -143,8 +139,8 @@ internal static class GamePrefabs
 	}
 
 	/// <summary>
-	/// A level: its settings, the ground, three coins, a boost, a trampoline, an enemy, a rock, water,
-	/// the finish, and moving decorations.
+	/// A level: its settings, the ground, three coins and their count, a boost, a trampoline, an
+	/// enemy, a rock, water, the finish, and moving decorations.
 	/// </summary>
 	static GameObject Level(int index)
 	{
@@ -157,6 +153,10 @@ internal static class GamePrefabs
 		{
 			Trigger(level, "Coin" + i, 10f * i).AddComponent<Coin>();
 		}
+		// The coin count shows collected over total, so it starts after the level's coins.
+		GameObject coinState = Build.Object("CoinState", level, 0f, 250f);
+		coinState.AddComponent<SpriteText>();
+		coinState.AddComponent<CoinState>();
 		Trigger(level, "NOS", 40f).AddComponent<NOSItem>();
 
 		GameObject trampoline = Trigger(level, "Trampoline", 50f);

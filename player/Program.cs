@@ -86,6 +86,9 @@ public static class Program
 		public string prefs = "playerprefs.txt";
 	}
 
+	// An app in the background runs no frames.
+	static bool paused;
+
 	static void Command(string[] parts, TextWriter output)
 	{
 		string rest = parts.Length > 1 ? parts[1].Trim() : string.Empty;
@@ -93,7 +96,7 @@ public static class Program
 		{
 		case "wait":
 			int frames = (int)Math.Round(Number(rest) * 60f);
-			for (int i = 0; i < frames && !Engine.quitRequested; i++)
+			for (int i = 0; i < frames && !Engine.quitRequested && !paused; i++)
 			{
 				Engine.Frame();
 			}
@@ -145,7 +148,8 @@ public static class Program
 			Touch(touch[0], touch.Length > 1 ? touch[1] : null, output);
 			break;
 		case "app":
-			Engine.Broadcast("OnApplicationPause", rest == "pause");
+			paused = rest == "pause";
+			Engine.Broadcast("OnApplicationPause", paused);
 			break;
 		case "show":
 			Show(output);
@@ -326,8 +330,8 @@ public static class Program
 		}
 		else
 		{
-			Deliver(own, "OnCollisionEnter", Contact(own, other));
-			Deliver(other, "OnCollisionEnter", Contact(other, own));
+			Deliver(own, "OnCollisionEnter", Contact(own, other, own.transform.position));
+			Deliver(other, "OnCollisionEnter", Contact(other, own, own.transform.position));
 		}
 	}
 
@@ -343,7 +347,10 @@ public static class Program
 		return null;
 	}
 
-	static Collision Contact(Collider self, Collider other)
+	/// <summary>
+	/// A contact at the touching part of the bike.
+	/// </summary>
+	static Collision Contact(Collider self, Collider other, Vector3 at)
 	{
 		Rigidbody selfBody = self.attachedRigidbody;
 		Rigidbody otherBody = other.attachedRigidbody;
@@ -352,7 +359,7 @@ public static class Program
 		hit.transform = otherBody != null ? otherBody.transform : other.transform;
 		hit.relativeVelocity = (otherBody != null ? otherBody.velocity : Vector3.zero) - (selfBody != null ? selfBody.velocity : Vector3.zero);
 		ContactPoint point = new ContactPoint();
-		point.point = (self.transform.position + other.transform.position) * 0.5f;
+		point.point = at;
 		point.thisCollider = self;
 		hit.contacts = new ContactPoint[] { point };
 		return hit;

@@ -126,13 +126,14 @@ internal static class Scenes
 		ui.uiCameras = new EZCameraSettings[] { settings };
 	}
 
+	// A coin plays on a source that is not playing, so there is one per coin of a level.
 	static readonly string[] soundNames = new string[] {
-		"Coin", "DeadExplosion", "Applause", "Score", "ScoreBig", "Laughters", "ReadyGo", "Rocket",
+		"Coin", "Coin", "Coin", "DeadExplosion", "Applause", "Score", "ScoreBig", "Laughters", "ReadyGo", "Rocket",
 		"Spring", "Rigidbody", "ButtonSFX", "ButtonQuitSFX", "ButtonLvlSFX"
 	};
 
 	static readonly float[] soundLengths = new float[] {
-		0.5f, 1.5f, 2f, 0.2f, 0.5f, 2f, 1.5f, 2f, 0.5f, 0.3f, 0.2f, 0.2f, 0.2f
+		0.5f, 0.5f, 0.5f, 1.5f, 2f, 0.2f, 0.5f, 2f, 1.5f, 2f, 0.5f, 0.3f, 0.2f, 0.2f, 0.2f
 	};
 
 	/// <summary>

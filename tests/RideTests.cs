@@ -66,6 +66,22 @@ public class RideTests
 	}
 
 	[Fact]
+	public void CoinsInQuickSuccessionAllCountAndEarnTheCoinStar()
+	{
+		string output = Start.Run(Start.Prefs("coins"), Start.ToFirstLevel + "touch Coin1\nwait 0.2\ntouch Coin2\nwait 0.2\ntouch Coin3\nwait 0.2\nshow\ntouch FinishLine\nwait 14\nshow\n");
+		Assert.Contains("Gameplay/CoinFrame \"3/3\"", Start.Show(output, 0));
+		Assert.Contains("Scores/CoinStats \"3 < of 3 >\"", Start.Show(output, 1));
+		Assert.Contains("Stars/StarCoin sprite anim 1", Start.Show(output, 1));
+	}
+
+	[Fact]
+	public void ATiltTapOnTheGroundLeavesTheBikeOnItsWheelsToRideForward()
+	{
+		string output = Start.Run(Start.Prefs("tap"), Start.ToFirstLevel + "axis Horizontal 1\nwait 0.2\naxis Horizontal 0\naxis Vertical 1\nwait 3\nshow\n");
+		Assert.Matches("bike bike_trail\\(Clone\\) at \\(0\\.0, 0\\.0, [1-9][0-9]\\.", Start.Show(output, 0));
+	}
+
+	[Fact]
 	public void EnemyCrashShowsTheCrashScreenThenRetries()
 	{
 		string output = Start.Run(Start.Prefs("enemy"), Start.ToFirstLevel + "touch Enemy\nwait 0.1\nshow\nwait 2.5\nshow\nwait 1.5\nshow\nclick Quit\nwait 0.1\nshow\nclick No\nwait 0.1\nshow\nclick Retry\nwait 0.5\nshow\nwait 0.2\nshow\n");

@@ -13,15 +13,15 @@ using Xunit;
 public class Start : MarshalByRefObject
 {
 	/// <summary>
-	/// From the start to the first level's play: splash, menu, customization, the first tile,
-	/// Play, the tutorial skipped with a key, Ready-Go.
-	/// </summary>
-	/// <summary>
 	/// The proxy setting each start gets: none, so no run reaches the network, unless a test
 	/// points it at a server of its own.
 	/// </summary>
 	public static string Proxy;
 
+	/// <summary>
+	/// From the start to the first level's play: splash, menu, customization, the first tile,
+	/// Play, the tutorial skipped with a key, Ready-Go.
+	/// </summary>
 	public const string ToFirstLevel = "wait 8.5\nclick Play\nwait 0.8\nclick LevelListButton 0\nwait 0.1\nclick Play\nwait 0.7\nkey Space\nwait 3.3\n";
 
 	public static string Run(string prefs, string script, params string[] args)

@@ -1,5 +1,5 @@
 // Stand-in for the bike physics package's controlled car: each physics step, while the game's
-// input is active, it pushes the bike's Rigidbody along the bike's forward axis by the
+// input is active, it pushes the bike's Rigidbody along the ground in the bike's heading by the
 // forward/backward input times its motor force.
 using UnityEngine;
 
@@ -16,7 +16,9 @@ public class JControlledCar : MonoBehaviour
 		if (GameInput.Exists() && GameInput.instance.isInputActive && !Brake)
 		{
 			force = GameInput.instance.ForwardBackward * motorForce;
-			rigidbody.AddForce(transform.forward * force);
+			Vector3 heading = transform.forward;
+			heading.y = 0f;
+			rigidbody.AddForce(heading.normalized * force);
 		}
 	}
 

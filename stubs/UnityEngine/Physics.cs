@@ -1,6 +1,6 @@
 // Stand-in for the game engine's physics: plain rigid bodies that take forces, gravity and drag
-// each 0.02 s step and rest on the ground plane y = 0. There is no collision detection; contacts
-// come from the start's "touch" command.
+// each 0.02 s step and rest on the ground plane y = 0, a body on wheels upright. There is no
+// collision detection; contacts come from the start's "touch" command.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -57,6 +57,7 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		const float MaxAngularVelocity = 7f;
+		const float LevelingSpeed = 180f;
 
 		public Vector3 velocity;
 		public Vector3 angularVelocity;
@@ -145,18 +146,41 @@ namespace UnityEngine
 			}
 			transform.position = position;
 
+			bool turned = angularAcceleration != Vector3.zero;
 			angularVelocity = (angularVelocity + angularAcceleration * dt) * Mathf.Clamp01(1f - angularDrag * dt);
 			if (angularVelocity.magnitude > MaxAngularVelocity)
 			{
 				angularVelocity = angularVelocity.normalized * MaxAngularVelocity;
 			}
 			angularVelocity = Freeze(angularVelocity, RigidbodyConstraints.FreezeRotationX, RigidbodyConstraints.FreezeRotationY, RigidbodyConstraints.FreezeRotationZ);
+			if (grounded && GetComponentInChildren<WheelCollider>() != null)
+			{
+				// A body on wheels stays on them: the ground stops its spin, and once nothing turns
+				// it, it comes back down level with its heading kept.
+				angularVelocity = Vector3.zero;
+				if (!turned)
+				{
+					Level(dt);
+				}
+			}
 			float turn = angularVelocity.magnitude * dt * Mathf.Rad2Deg;
 			if (turn > 0f)
 			{
 				transform.rotation = Quaternion.AngleAxis(turn, angularVelocity) * transform.rotation;
 			}
 			acceleration = angularAcceleration = Vector3.zero;
+		}
+
+		void Level(float dt)
+		{
+			Vector3 up = transform.rotation * Vector3.up;
+			float angle = (float)System.Math.Acos(Mathf.Clamp(up.y, -1f, 1f)) * Mathf.Rad2Deg;
+			Vector3 axis = Vector3.Cross(up, Vector3.up);
+			if (angle > 0f)
+			{
+				axis = axis.sqrMagnitude > 1e-8f ? axis : transform.rotation * Vector3.right;
+				transform.rotation = Quaternion.AngleAxis(System.Math.Min(angle, LevelingSpeed * dt), axis) * transform.rotation;
+			}
 		}
 
 		Vector3 Freeze(Vector3 v, RigidbodyConstraints onX, RigidbodyConstraints onY, RigidbodyConstraints onZ)
