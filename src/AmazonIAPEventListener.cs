@@ -40,6 +40,7 @@ public class AmazonIAPEventListener : MonoBehaviour
 		// Owned as PluginManager.Start reads it from the purchase data.
 		PurchaseData purchaseData = PurchaseManager.instance.GetPurchaseData();
 		ApplicationManager.instance.isFullGameBought = purchaseData.purchaseStatuses[purchaseData.GetPurchaseIndex(sku)];
+		PluginManager.instance.isAdActive = !purchaseData.IsAdRemoved;
 		
 		PurchaseManager.instance.PurchaseState = PurchaseManager.ePurchaseState.SUCCESSFUL;
 		PurchaseManager.instance.IsInPurchase = false;

@@ -44,15 +44,19 @@ public class PurchaseTests
 		Start.Inside(() =>
 		{
 			AmazonIAP.paysForPurchases = true;
-			string paid = Start.Here(Start.PrefsFile("paid"), "wait 8.5\n" + Buy);
+			string paid = Start.Here(Start.PrefsFile("paid"), "wait 8.5\n" + Buy + "click Cancel\nwait 0.1\nclick OK\nwait 0.1\n" + Start.ToFirstLevel
+				+ "touch Finish\nwait 14\nclick Retry\nwait 0.7\nwait 3.3\ntouch Finish\nwait 14\nclick Next\nwait 0.7\nshow\n");
 			Assert.Contains("PurchaseStatusFrame/StatusText2 \"IS SUCCESSFUL!\"", Start.Show(paid, 1));
 			Assert.Contains("BuyFullFrame/BoughtCaption \"YOU OWN THE FULL GAME\"", Start.Show(paid, 2));
 			Assert.DoesNotContain("BuyFullFrame/Buy ", Start.Show(paid, 2));
 			Assert.True(ApplicationManager.instance.isFullGameBought);
+			Assert.DoesNotContain("ad flurry shows", paid);
+			Assert.Contains("Level 02", Start.Show(paid, 3));
 		});
 		Assert.Contains("string purchaseStatuses 1", File.ReadAllText(prefs));
 
-		string output = Start.Run(prefs, "wait 8.5\nclick Play\nwait 0.8\nshow\nclick LevelListButton 0\nwait 0.1\nclick Driver\nclick Driver\nclick Vehicle\nclick Vehicle\nwait 0.1\nclick Play\nwait 0.7\nshow\n");
+		string output = Start.Run(prefs, "wait 8.5\nclick Purchase\nwait 0.1\nclick BuyFull\nclick OK\nwait 0.1\nclick Play\nwait 0.8\nshow\nclick LevelListButton 0\nwait 0.1\nclick Driver\nclick Driver\nclick Vehicle\nclick Vehicle\nwait 0.1\nclick Play\nwait 0.7\nshow\n");
+		Assert.Contains("> click BuyFull\nno control BuyFull\n", output);
 		Assert.Contains("LevelListButton 9/Locked sprite", Start.Show(output, 0));
 		Assert.DoesNotContain("BuyLocked", Start.Show(output, 0));
 		Assert.Contains("scene tutorial", Start.Show(output, 1));

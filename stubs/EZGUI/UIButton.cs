@@ -36,9 +36,16 @@ public class UIButton : SpriteRoot, IUIObject
 		get { return held ? CONTROL_STATE.ACTIVE : state; }
 	}
 
+	/// <summary>
+	/// DISABLED also switches the control off; the other states change only its look.
+	/// </summary>
 	public void SetControlState(CONTROL_STATE s)
 	{
 		state = s;
+		if (s == CONTROL_STATE.DISABLED)
+		{
+			controlIsEnabled = false;
+		}
 	}
 
 	public void AddValueChangedDelegate(EZValueChangedDelegate del)
