@@ -15,9 +15,9 @@ public class FxParticle : MonoBehaviour
 	
 	private Quaternion originalParticleRotation;
 	
-	void Start()
+	void Awake()
 	{
-		// The hide position is shared by all instances and set by the first one to start.
+		// The hide position is shared by all instances and set by the first one to wake.
 		if (hidePosition == Vector3.zero)
 		{
 			hidePosition = new Vector3(-1000, -1000, -1000);

@@ -46,10 +46,16 @@ public class PublicCallTests
 			}
 			FxParticle.Play("coin_particle", 0.5f, bike, "Exhaust", false);
 			Assert.Equal(3, FxParticle.particleDictionary["coin_particle"].Count);
-			for (int i = 0; i < 32; i++)
+			Engine.Frame();
+			foreach (GameObject copy in FxParticle.particleDictionary["coin_particle"])
+			{
+				Assert.True(copy.GetComponent<ParticleSystem>().isPlaying);
+			}
+			for (int i = 0; i < 31; i++)
 			{
 				Engine.Frame();
 			}
+			Assert.Empty(FxParticle.activeParticles);
 			GameObject first = FxParticle.particleDictionary["coin_particle"][0];
 			Assert.False(first.active);
 			Assert.Null(first.transform.parent);
