@@ -128,8 +128,8 @@ internal static class Scenes
 
 	// A coin plays on a source that is not playing, so there is one per coin of a level.
 	static readonly string[] soundNames = new string[] {
-		"Coin", "Coin", "Coin", "DeadExplosion", "Applause", "Score", "ScoreBig", "Laughters", "ReadyGo", "Rocket",
-		"Spring", "Rigidbody", "ButtonSFX", "ButtonQuitSFX", "ButtonLvlSFX"
+		"Coin", "Coin", "Coin", "DeadExplosion", "Applause", "Score", "ScoreBig", "Laughters", "ReadyGo",
+		"Rocket", "Spring", "Rigidbody", "ButtonSFX", "ButtonQuitSFX", "ButtonLvlSFX"
 	};
 
 	static readonly float[] soundLengths = new float[] {

@@ -175,9 +175,9 @@ namespace UnityEngine
 		{
 			Vector3 up = transform.rotation * Vector3.up;
 			float angle = (float)System.Math.Acos(Mathf.Clamp(up.y, -1f, 1f)) * Mathf.Rad2Deg;
-			Vector3 axis = Vector3.Cross(up, Vector3.up);
 			if (angle > 0f)
 			{
+				Vector3 axis = Vector3.Cross(up, Vector3.up);
 				axis = axis.sqrMagnitude > 1e-8f ? axis : transform.rotation * Vector3.right;
 				transform.rotation = Quaternion.AngleAxis(System.Math.Min(angle, LevelingSpeed * dt), axis) * transform.rotation;
 			}
