@@ -12,6 +12,9 @@ public class GamePlayButtonsController : MonoBehaviour, IToggledGui {
     public MoveButtonController moveButtonFrame;
     public PauseButtonController pauseButtonFrame;
 
+    // In a game scene the frames are moved out of sight instead of hidden.
+    bool isMovedOut;
+
     // Use in this object script
     protected bool m_started;
     protected bool m_awake;
@@ -63,7 +66,9 @@ public class GamePlayButtonsController : MonoBehaviour, IToggledGui {
     // later. Thus we need to set m_pInstance explicitly to null to ensure that
     // Exists() is false at this point.
     public void OnDestroy() {
-        s_Instance = null;
+        if (s_Instance == this) {
+            s_Instance = null;
+        }
     }
     #endregion
 
@@ -115,6 +120,7 @@ public class GamePlayButtonsController : MonoBehaviour, IToggledGui {
         else {
             // To game scene, protect buttons from visible
             Vector3 outOfSight = new Vector3(0, 0, 80);
+            isMovedOut = !state;
 
             if (state) {
                 // Move button in
@@ -134,7 +140,7 @@ public class GamePlayButtonsController : MonoBehaviour, IToggledGui {
 
     public bool IsVisible() {
         // Assumes all three frames share one visibility, so the tilt frame stands for the group.
-        return (tiltButtonFrame.IsVisible());
+        return (!isMovedOut && tiltButtonFrame.IsVisible());
     }
 
     public void SetEnable(bool state) {

@@ -154,14 +154,15 @@ public class GuiCamera : MonoBehaviour {
 	public bool CreateGui(string guiName) {
 		// The path is "sc_prefabs/GUI/" plus the name under a Resources folder, so "MainMenuGUI"
 		// loads "sc_prefabs/GUI/MainMenuGUI".
-		GameObject gui = (GameObject)Instantiate(Resources.Load("sc_prefabs/GUI/"+guiName));
+		Object guiPrefab = Resources.Load("sc_prefabs/GUI/"+guiName);
 		
 		// Resource does not exist
-		if (gui == null) {
+		if (guiPrefab == null) {
 			/* Shell did not find the prefab 
 			* return because of failure */
 			return false; 
 		}
+		GameObject gui = (GameObject)Instantiate(guiPrefab);
 		
 		// A gui already exist in the scene
 		if (currentGui != null) {

@@ -91,6 +91,10 @@ public class GuiHideController : MonoBehaviour
 					// set that we are waiting to invoke the method until hiding timeout
 					isWaitingToInvokeMethod = true;
 					hidingTime = 0f;
+					// An instant move is done at once, so its callbacks need no timeout.
+					if (hideType == GuiHideController.eHideType.INSTANT) {
+						InvokeAfter();
+					}
 				}
 			}
 			else {
@@ -138,8 +142,8 @@ public class GuiHideController : MonoBehaviour
 	void Awake() {
 		guiReposition = GetComponent<GuiScreenReposition>();
 		// This runs in Awake so the static helpers can find the controller before any Start has
-		// run.
-		hideGuiDict.Add(gameObject.name, this);
+		// run. Of two controllers with one name, the later one is found.
+		hideGuiDict[gameObject.name] = this;
 	}
 	
 	/// <summary>
@@ -173,9 +177,10 @@ public class GuiHideController : MonoBehaviour
 	}
 	
 	void OnDestroy() {	// remove referenced to gui when quitting level
-		// Clearing the whole dictionary when any one controller is destroyed also drops the other
-		// controllers' entries.
-		hideGuiDict.Clear();
+		// Only this controller's own entry goes; the other controllers stay registered.
+		if (hideGuiDict.ContainsKey(gameObject.name) && hideGuiDict[gameObject.name] == this) {
+			hideGuiDict.Remove(gameObject.name);
+		}
 	}
 	
 	
@@ -254,8 +259,10 @@ public class GuiHideController : MonoBehaviour
 				transform.position = showPosition;
 			}
 			isHidden = state;
-			// Setting the position directly ends any wait, so the timeout in Update never fires
-			// the after callbacks.
+			// A running slide is stopped so it cannot move the gui away from the position set
+			// here. Setting the position directly ends any wait, so the timeout in Update never
+			// fires the after callbacks.
+			iTween.Stop(gameObject);
 			isMovingToHide = false; // just in case
 		}
 		else {

@@ -78,6 +78,8 @@ public class LevelCompleteButtonController : MonoBehaviour ,IToggledGui
     //-----------------------------------------
     void OnRetryButton()
     {
+        // Disabled at the press, so another press in the wait cannot act a second time.
+        SetEnable(false);
         StartCoroutine(CoroutineRetry());
     }
     
@@ -91,7 +93,7 @@ public class LevelCompleteButtonController : MonoBehaviour ,IToggledGui
         {
             MainGameGUI.instance.adFinishType = MainGameGUI.eAdFinishedType.RETRY;
             PluginManager.instance.ActivateAdFull();
-            // Disables all three buttons while the ad runs, so another press cannot start a second
+            // The buttons stay disabled while the ad runs, so another press cannot start a second
             // ad or load.
             SetEnable(false);
         }
@@ -102,6 +104,7 @@ public class LevelCompleteButtonController : MonoBehaviour ,IToggledGui
     //-----------------------------------------
     void OnNextButton()
     {
+        SetEnable(false);
         StartCoroutine(CoroutineNext());
     }
 

@@ -109,7 +109,8 @@ public class LevelCompleteScoreController : MonoBehaviour, IToggledGui
 				break;
 			case eCalculationType.COIN:
 			{
-				coinScoreValue -= (int)(coinScoreMax * Time.deltaTime);
+				// At least 1 is removed per frame, as for the time bonus below.
+				coinScoreValue -= (int)Mathf.Max(coinScoreMax * Time.deltaTime, 1.0f);
 				if (coinScoreValue <= 0)
 				{
 					sfx.Stop();

@@ -25,10 +25,11 @@ public class LoaderGUI : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if (Input.anyKeyDown) {
-			// Stopping coroutines cancels a pending fade-out wait so it can't fire the next step
-			// twice; iTween tweens already running are not stopped here.
+			// Stopping coroutines cancels a pending fade-out wait, and stopping the first splash's
+			// tween its completion, so neither can fire the next step twice.
 			StopAllCoroutines();
 			if (sequence == eLoaderSequence.CAPTIVE) {
+				iTween.Stop(captiveSpr.gameObject);
 				FadeInToIxtedex();
 			}
 			else if (sequence == eLoaderSequence.IXTEDEX) {

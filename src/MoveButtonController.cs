@@ -59,10 +59,12 @@ public class MoveButtonController : MonoBehaviour, IToggledGui
 				if (GameInput.instance.ForwardBackward > 0.0f)
 				{
 					moveForwardButton.SetControlState(UIButton.CONTROL_STATE.ACTIVE);
+					moveReverseButton.SetControlState(UIButton.CONTROL_STATE.NORMAL);
 				}
 				else if (GameInput.instance.ForwardBackward < 0.0f)
 				{
 					moveReverseButton.SetControlState(UIButton.CONTROL_STATE.ACTIVE);
+					moveForwardButton.SetControlState(UIButton.CONTROL_STATE.NORMAL);
 				}
 				else
 				{

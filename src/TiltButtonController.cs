@@ -50,13 +50,13 @@ public class TiltButtonController : MonoBehaviour, IToggledGui
 			else {				
 				if (GameInput.instance.RightLeft > 0f) {
 					tiltFrontButton.SetControlState(UIButton.CONTROL_STATE.ACTIVE);
+					tiltBackButton.SetControlState(UIButton.CONTROL_STATE.NORMAL);
 				}
 				else if (GameInput.instance.RightLeft < 0f) {
 					tiltBackButton.SetControlState(UIButton.CONTROL_STATE.ACTIVE);
+					tiltFrontButton.SetControlState(UIButton.CONTROL_STATE.NORMAL);
 				}
 				else {
-					// Both buttons return to normal only at zero input, so a switch from one sign
-					// straight to the other leaves the earlier button still shown active.
 					tiltFrontButton.SetControlState(UIButton.CONTROL_STATE.NORMAL);
 					tiltBackButton.SetControlState(UIButton.CONTROL_STATE.NORMAL);
 				}

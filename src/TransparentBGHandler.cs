@@ -50,7 +50,8 @@ public class TransparentBGHandler : MonoBehaviour
 
     public void OnDestroy()
     {
-        s_Instance = null;  // ResetStatics
+        if ( s_Instance == this )
+            s_Instance = null;  // ResetStatics
     }
 
     protected bool m_awake = false;

@@ -1,5 +1,5 @@
 // Stand-in for the iTween tweening package: MoveTo, MoveBy, RotateBy, ScaleFrom, FadeFrom and
-// FadeTo as a component that animates its object in Update (time 1 s unless given, after an
+// FadeTo (ended by Stop) as a component that animates its object in Update (time 1 s unless given, after an
 // optional delay, with an ease and an optional ping-pong loop), then sends "oncomplete" to
 // "oncompletetarget" (the tweened object when none is given).
 using System;
@@ -71,6 +71,18 @@ public class iTween : MonoBehaviour
 	public static void FadeTo(GameObject target, Hashtable args)
 	{
 		Launch(target, Kind.Fade, args);
+	}
+
+	/// <summary>
+	/// Ends the tweens running on the target, where they stand, with no "oncomplete".
+	/// </summary>
+	public static void Stop(GameObject target)
+	{
+		foreach (iTween tween in target.GetComponents<iTween>())
+		{
+			tween.enabled = false;
+			Destroy(tween);
+		}
 	}
 
 	static iTween Launch(GameObject target, Kind kind, Hashtable args)

@@ -82,6 +82,11 @@ public class PublicCallTests
 			Assert.True(camera.CreateGui(2));
 			Assert.Null(GameObject.Find("MainMenuGUI(Clone)"));
 			Assert.Equal(camera.transform, GameObject.Find("CustomizationGUI(Clone)").transform.parent);
+			// The new gui's frames, one named as a frame of the old gui, are still found by name.
+			Engine.Frame();
+			GuiHideController.HideImmediately("PleaseWaitFrame", false);
+			GuiHideController.HideImmediately("LevelSelectDialog", false);
+			Assert.False(GameObject.Find("LevelSelectDialog").GetComponent<GuiHideController>().Hide);
 			Assert.False(camera.CreateGui(-1));
 			Assert.False(camera.CreateGui(4));
 			Assert.NotNull(GameObject.Find("CustomizationGUI(Clone)"));
