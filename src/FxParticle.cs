@@ -9,7 +9,7 @@ using System.Collections.Generic;
 public class FxParticle : MonoBehaviour 
 {
 	public static Dictionary<string, List<GameObject>> particleDictionary = null;
-	public static List<GameObject> activeParticles = null;
+	public static List<GameObject> activeParticles = new List<GameObject>();
 	
 	private static Vector3 hidePosition = Vector3.zero;
 	
@@ -123,7 +123,6 @@ public class FxParticle : MonoBehaviour
 	
 	public static void StopAll()
 	{
-		// Throws if no effect was ever created, because activeParticles is still null then.
 		foreach(GameObject gObj in activeParticles)
 		{
 			if (gObj != null)
@@ -138,7 +137,8 @@ public class FxParticle : MonoBehaviour
 	
 	private static GameObject CreateOnce(List<GameObject> listParticle, string fxName)
 	{
-		GameObject gObj = (GameObject)(Instantiate(Resources.Load("VFX/" + fxName)));
+		Object fxPrefab = Resources.Load("VFX/" + fxName);
+		GameObject gObj = fxPrefab != null ? (GameObject)(Instantiate(fxPrefab)) : null;
 		if (gObj != null)
 		{
 			gObj.AddComponent("FxParticle");
@@ -237,11 +237,10 @@ public class FxParticle : MonoBehaviour
 	
 	public void OnDestroy()
 	{
-		// Instantiated objects usually carry a "(Clone)" suffix, so this lookup matches only when
-		// the name equals the dictionary key.
-		if (particleDictionary.ContainsKey(gameObject.name))
+		// Instantiated objects carry a "(Clone)" suffix, so the instance is looked for in every
+		// pool, not under its name.
+		foreach (List<GameObject> listParticle in particleDictionary.Values)
 		{
-			List<GameObject> listParticle = particleDictionary[gameObject.name];
 			listParticle.Remove(gameObject);
 		}
 	}

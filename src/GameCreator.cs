@@ -344,14 +344,14 @@ public class GameCreator : MonoBehaviour
 		bool result = CreateVehicle(vehicleIndex);
 		if (result)
 		{
-			// Each step overwrites result, so only the character step decides the value returned.
+			// Every step runs, and a failed one makes the whole creation fail.
 			result = CreateVehicleRagdoll();
 						
-			result = CreateNOS();
+			result &= CreateNOS();
 			
 			CreateCharacterCollider();
 			
-			result = CreateCharacter(characterIndex);
+			result &= CreateCharacter(characterIndex);
 		}
 		
 		return result;

@@ -105,7 +105,10 @@ public class GameManager : MonoBehaviour
 	// In case this singleton goes out of existence, Nullify the singleton property for safety.
 	public void OnDestroy()
 	{
-		s_Instance = null;
+		if (s_Instance == this)
+		{
+			s_Instance = null;
+		}
 	}
 	protected bool m_started = false;
 	protected bool m_awake = false;
@@ -125,10 +128,10 @@ public class GameManager : MonoBehaviour
 		else
 		{
 			s_Instance = this;
+			// Only the instance survives scene loads; a second copy ends with its scene.
+			DontDestroyOnLoad(gameObject);
 		}
 		
-		// The manager survives scene loads; a second copy still persists but is not the instance.
-		DontDestroyOnLoad(gameObject);
 		playerManager = GetComponent<GamePlayerManager>();
 		gameCreator = GetComponent<GameCreator>();
 	}

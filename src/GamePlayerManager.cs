@@ -92,7 +92,8 @@ public class GamePlayerManager : MonoBehaviour
 	
 	public void Reset()
 	{
-		// isDeadSequenceDone and the two sequence flags are not cleared here.
+		// The two sequence flags are cleared when the player is killed.
+		isDeadSequenceDone = false;
 		deadSequenceCurrentTime = 0;
 		lifeStatus = eLifeStatus.ALIVE;
 	}

@@ -111,9 +111,10 @@ public class NOSController : MonoBehaviour {
 	public void Activate()
 	{	
 		boostElapsedTime = 0;
-		// Adds a new ConstantForce each call; relativeForce pushes along the bike's local forward
-		// axis.
-		rocketForce = Player.instance.gameObject.AddComponent<ConstantForce>();
+		// Adds a ConstantForce unless a boost still holds one; relativeForce pushes along the bike's
+		// local forward axis.
+		if (rocketForce == null)
+			rocketForce = Player.instance.gameObject.AddComponent<ConstantForce>();
 		rocketForce.relativeForce = new Vector3(0,0,boostValue);
 				
 		PlayBoost();

@@ -108,6 +108,9 @@ public class PlayerCharacterAnimation : MonoBehaviour
 
     public void DoForwardAnimation()
     {
+        // A cancelled clip still in its state plays forward again.
+        if (this.animState == PlayerCharacterAnimation.ePlayerAnimState.FORWARD && GroundDetection.isAllWheelOnGround)
+            this.forwardAnimation.speed = 1f;
         // Forward and reverse start only while GroundDetection reports all wheels on the ground.
         if (this.animState == PlayerCharacterAnimation.ePlayerAnimState.FORWARD || GroundDetection.isAllWheelOnGround==false)
             return;
@@ -134,10 +137,14 @@ public class PlayerCharacterAnimation : MonoBehaviour
 
     public void DoReverseAnimation()
     {
+        if (this.animState == PlayerCharacterAnimation.ePlayerAnimState.REVERSE && GroundDetection.isAllWheelOnGround)
+            this.reverseAnimation.speed = 1f;
         if (this.animState == PlayerCharacterAnimation.ePlayerAnimState.REVERSE || GroundDetection.isAllWheelOnGround==false)
             return;
         this.animState = PlayerCharacterAnimation.ePlayerAnimState.REVERSE;
         this.reverseAnimation.enabled = true;
+        // Speed is reset here because CancelReverseAnimation leaves it at -1.
+        this.reverseAnimation.speed = 1f;
         if (this.animState == PlayerCharacterAnimation.ePlayerAnimState.NONE)
             this.animation.Play(this.reverseAnimation.name);
         else

@@ -128,8 +128,9 @@ void Start()
 	void OnCollisionEnter(Collision hit)
     {
         Debug.Log("Kill Player because hitting = " + hit.gameObject.name);
-        // Hits on objects tagged Enemy still kill, but they record no explosion point.
-        if(hit.gameObject.tag != "Enemy")
+        // Hits on objects tagged Enemy, or with no contact point, still kill, but they record no
+        // explosion point.
+        if(hit.gameObject.tag != "Enemy" && hit.contacts.Length > 0)
             GameManager.instance.GetGamePlayerManager().SetExplosionData(hit.contacts[0].point);
         GameManager.instance.GetGamePlayerManager().KillPlayer();
     }

@@ -29,6 +29,8 @@ public class PublicCallTests
 		Start.Inside(() =>
 		{
 			Start.Here(Start.Prefs("effects"), "wait 3.5\n", "--scene", "mainGameOri");
+			// Stopping all before any effect was made finds nothing to stop.
+			FxParticle.StopAll();
 			Assert.True(FxParticle.Create("coin_particle"));
 			Assert.False(FxParticle.Create("coin_particle"));
 			Assert.Equal(2, FxParticle.particleDictionary["coin_particle"].Count);

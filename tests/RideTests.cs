@@ -57,6 +57,16 @@ public class RideTests
 			Assert.NotEqual(0f, GameObject.Find("Windmill").transform.eulerAngles.y);
 			Assert.NotEqual(0f, GameObject.Find("StuntWheel").transform.eulerAngles.x);
 			Assert.NotEqual(0f, GameObject.Find("Pendulum").transform.localRotation.x);
+
+			// A second boost during a boost pushes with one force, gone when the boost ends.
+			NOSController.instance.Activate();
+			NOSController.instance.Activate();
+			Assert.Single(Player.instance.gameObject.GetComponents<ConstantForce>());
+			for (int i = 0; i < 150; i++)
+			{
+				Engine.Frame();
+			}
+			Assert.Empty(Player.instance.gameObject.GetComponents<ConstantForce>());
 		});
 	}
 
@@ -90,25 +100,30 @@ public class RideTests
 	[Fact]
 	public void EnemyCrashShowsTheCrashScreenThenRetries()
 	{
-		string output = Start.Run(Start.Prefs("enemy"), Start.ToFirstLevel + "touch Enemy\nwait 0.1\nshow\nwait 2.5\nshow\nwait 1.5\nshow\nclick Quit\nwait 0.1\nshow\nclick No\nwait 0.1\nshow\nclick Retry\nwait 0.5\nshow\nwait 0.2\nshow\n");
-		Assert.Contains("sound DeadExplosion_Sound", output);
-		string exploded = Start.Show(output, 0);
-		Assert.Contains("MoveButtons/Forward button NORMAL 105x105 disabled", exploded);
-		Assert.Contains("ragdoll bike_trail_ragdoll(Clone) at", exploded);
-		Assert.DoesNotContain("  bike ", exploded);
-		Assert.Contains("camera follows Head", exploded);
-		Assert.Contains("particles bomb_particle(Clone)", exploded);
-		Assert.DoesNotContain("CrashButtons/Retry", Start.Show(output, 1));
-		Assert.Contains("CrashButtons/Retry button NORMAL 160x60\n", Start.Show(output, 2));
-		Assert.Contains("sound Laughters_Sound", output);
-		Assert.Contains("sound Music stopped", output);
-		Assert.Contains("QuitConfirm/No button", Start.Show(output, 3));
-		Assert.Contains("CrashButtons/Retry button NORMAL 160x60 disabled", Start.Show(output, 3));
-		Assert.DoesNotContain("QuitConfirm", Start.Show(output, 4));
-		Assert.Contains("CrashButtons/Retry button NORMAL 160x60\n", Start.Show(output, 4));
-		Assert.Contains("CrashButtons/Retry", Start.Show(output, 5));
-		Assert.Contains("ReadyGo/Ready sprite", Start.Show(output, 6));
-		Assert.Contains("bike bike_trail(Clone) at (0.0, 0.0, 0.0)", Start.Show(output, 6));
+		Start.Inside(() =>
+		{
+			string output = Start.Here(Start.Prefs("enemy"), Start.ToFirstLevel + "touch Enemy\nwait 0.1\nshow\nwait 2.5\nshow\nwait 1.5\nshow\nclick Quit\nwait 0.1\nshow\nclick No\nwait 0.1\nshow\nclick Retry\nwait 0.5\nshow\nwait 0.2\nshow\n");
+			Assert.Contains("sound DeadExplosion_Sound", output);
+			string exploded = Start.Show(output, 0);
+			Assert.Contains("MoveButtons/Forward button NORMAL 105x105 disabled", exploded);
+			Assert.Contains("ragdoll bike_trail_ragdoll(Clone) at", exploded);
+			Assert.DoesNotContain("  bike ", exploded);
+			Assert.Contains("camera follows Head", exploded);
+			Assert.Contains("particles bomb_particle(Clone)", exploded);
+			Assert.DoesNotContain("CrashButtons/Retry", Start.Show(output, 1));
+			Assert.Contains("CrashButtons/Retry button NORMAL 160x60\n", Start.Show(output, 2));
+			Assert.Contains("sound Laughters_Sound", output);
+			Assert.Contains("sound Music stopped", output);
+			Assert.Contains("QuitConfirm/No button", Start.Show(output, 3));
+			Assert.Contains("CrashButtons/Retry button NORMAL 160x60 disabled", Start.Show(output, 3));
+			Assert.DoesNotContain("QuitConfirm", Start.Show(output, 4));
+			Assert.Contains("CrashButtons/Retry button NORMAL 160x60\n", Start.Show(output, 4));
+			Assert.Contains("CrashButtons/Retry", Start.Show(output, 5));
+			Assert.Contains("ReadyGo/Ready sprite", Start.Show(output, 6));
+			Assert.Contains("bike bike_trail(Clone) at (0.0, 0.0, 0.0)", Start.Show(output, 6));
+			// The retried run starts with no finished dead sequence.
+			Assert.False(GameManager.instance.GetGamePlayerManager().IsDeadSequenceDone);
+		});
 	}
 
 	[Fact]
