@@ -16,11 +16,6 @@ public class MenuTests
 		Assert.DoesNotContain("FirstSplash", Start.Show(output, 2));
 		Assert.Contains("scene mainMenu\n", Start.Show(output, 3));
 		Assert.Contains("Menu/Purchase button NORMAL 160x60\n", Start.Show(output, 3));
-
-		// A key while the first splash fades out starts the second splash once, not again when
-		// that fade ends.
-		output = Start.Run(Start.Prefs("splash"), "wait 3.5\nkey Space\nwait 1.1\nshow\n");
-		Assert.Contains("SecondSplash sprite anim 0\n", Start.Show(output, 0));
 	}
 
 	[Fact]

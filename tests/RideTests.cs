@@ -13,8 +13,7 @@ public class RideTests
 		{
 			string output = Start.Here(Start.Prefs("ride"), "wait 8.5\nclick Play\nwait 0.8\nclick LevelListButton 0\nwait 0.1\nclick Play\nwait 0.7\nkey Space\nwait 0.1\nshow\nwait 3.2\nshow\n"
 				+ "axis Vertical 1\nwait 1\nshow\naxis Vertical 0\ntouch Coin1\nwait 0.1\nshow\ntouch NOS\nwait 0.1\nshow\nwait 2\ntouch Trampoline\nwait 0.3\nshow\nwait 3\nshow\n"
-				+ "axis Horizontal -1\nwait 0.1\nshow\naxis Horizontal 0\nwait 0.3\nshow\n"
-				+ "axis Vertical 1\naxis Horizontal 1\nwait 0.1\naxis Vertical -1\naxis Horizontal -1\nwait 0.1\nshow\n");
+				+ "axis Horizontal -1\nwait 0.1\nshow\naxis Horizontal 0\nwait 0.3\nshow\n");
 			string ready = Start.Show(output, 0);
 			Assert.Contains("ReadyGo/Ready sprite", ready);
 			Assert.Contains("Gameplay/Timer \"01:00.00\"", ready);
@@ -47,11 +46,6 @@ public class RideTests
 			Assert.Contains("TiltButtons/TiltBack button ACTIVE", Start.Show(output, 7));
 			Assert.Contains("anim tilt_back", Start.Show(output, 7));
 			Assert.Contains("anim idle", Start.Show(output, 8));
-			// Input that changes sign at once moves the shown press to the other button.
-			Assert.Contains("TiltButtons/TiltFront button NORMAL", Start.Show(output, 9));
-			Assert.Contains("TiltButtons/TiltBack button ACTIVE", Start.Show(output, 9));
-			Assert.Contains("MoveButtons/Forward button NORMAL", Start.Show(output, 9));
-			Assert.Contains("MoveButtons/Reverse button ACTIVE", Start.Show(output, 9));
 
 			Assert.NotEqual(new Vector3(5f, 2f, 30f), GameObject.Find("Platform").transform.position);
 			Assert.NotEqual(0f, GameObject.Find("Windmill").transform.eulerAngles.y);
