@@ -49,10 +49,6 @@ public class FxParticle : MonoBehaviour
 		{
 			particleDictionary = new Dictionary<string, List<GameObject>>();
 		}
-		if (activeParticles == null)
-		{
-			activeParticles = new List<GameObject>();
-		}
 		
 		if (!particleDictionary.ContainsKey(fxName))
 		{

@@ -78,7 +78,8 @@ public class LevelCompleteButtonController : MonoBehaviour ,IToggledGui
     //-----------------------------------------
     void OnRetryButton()
     {
-        // Disabled at the press, so another press in the wait cannot act a second time.
+        // Disabled at the press and while an ad runs, so another press cannot start a second ad
+        // or load.
         SetEnable(false);
         StartCoroutine(CoroutineRetry());
     }
@@ -93,9 +94,6 @@ public class LevelCompleteButtonController : MonoBehaviour ,IToggledGui
         {
             MainGameGUI.instance.adFinishType = MainGameGUI.eAdFinishedType.RETRY;
             PluginManager.instance.ActivateAdFull();
-            // The buttons stay disabled while the ad runs, so another press cannot start a second
-            // ad or load.
-            SetEnable(false);
         }
         else
             Application.LoadLevel("mainGame");
@@ -119,7 +117,6 @@ public class LevelCompleteButtonController : MonoBehaviour ,IToggledGui
             // the ad.
             MainGameGUI.instance.adFinishType = MainGameGUI.eAdFinishedType.NEXT;
             PluginManager.instance.ActivateAdFull();
-            SetEnable(false);
         }
         else
         {
