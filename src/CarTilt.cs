@@ -57,7 +57,7 @@ public class CarTilt : MonoBehaviour
                     // Degrees for this physics step. In FixedUpdate deltaTime is the fixed step,
                     // e.g. 1 × 180 × 0.02 = 3.6.
                     float value = GameInput.instance.RightLeft * angularSpeed * Time.deltaTime;
-                    bool isLeft = (GameInput.instance.RightLeft < 0.0f ? true : false);
+                    bool isLeft = GameInput.instance.RightLeft < 0.0f;
 
                     // On the ground the bike pivots on a wheel: negative input turns it about the
                     // back wheel, positive input about the front wheel.

@@ -47,7 +47,7 @@ public class LevelCrashedButtonController : MonoBehaviour, IToggledGui
 		// dialog takes over. The dialog gets this frame back.
 		yield return 0;
 		
-		GameQuitConfirmController.instance.Show((IToggledGui)this);
+		GameQuitConfirmController.instance.Show(this);
 	}
 	
 	void OnRetryButton()

@@ -254,7 +254,7 @@ public class OptionController : MonoBehaviour {
 	void OnMuteValueChanged(IUIObject obj) {
 		
 		// Any state name other than "Inactive" counts as muted.
-		bool stateToSet = (muteButton.StateName == "Inactive")?false:true;
+		bool stateToSet = muteButton.StateName != "Inactive";
 		options.Mute = stateToSet;
 		options.SaveMute();
 		SoundManager.instance.ImplementMute();

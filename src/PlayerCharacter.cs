@@ -134,7 +134,7 @@ public class PlayerCharacter : MonoBehaviour {
 		// Unparent before physics is enabled, so the bike no longer moves the bodies.
 		transform.parent = null;
 		
-		GameManager.instance.camMarker.GetSmoothFollow().target = headTransform.transform;
+		GameManager.instance.camMarker.GetSmoothFollow().target = headTransform;
 		
 		SetDeadRigidBodies();
 		
