@@ -126,8 +126,7 @@ public class GameCreator : MonoBehaviour
 			int i = 0;
 			while(node.IsObjectExist("characters>0>name>"+i))
 			{
-				string tmp = node.GetValue("characters>0>name>" + i + ">_text").Trim();
-				characters.Add(tmp);
+				characters.Add(node.GetValue("characters>0>name>" + i + ">_text").Trim());
 				i++;
 			}
 			
@@ -242,8 +241,7 @@ public class GameCreator : MonoBehaviour
 				charGo.transform.parent = vehicleGo.transform;
 				
 				// set the references
-				PlayerCharacter cast = charGo.GetComponent<PlayerCharacter>();
-				cast.SetBike(vehicleGo);
+				charGo.GetComponent<PlayerCharacter>().SetBike(vehicleGo);
 			}
 			
 		}

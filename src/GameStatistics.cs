@@ -97,8 +97,7 @@ public class GameStatistics : MonoBehaviour
 	
 	public int GetCoinScore()
 	{
-		int score = 0;
-		score = coinHas * 100;
+		int score = coinHas * 100;
 		// Collecting every coin adds 1000 on top of 100 each, e.g. 7 of 7 gives 1700; 6 of 7 gives
 		// 600.
 		if(coinHas == coinTotal) {

@@ -262,9 +262,8 @@ public class LevelCompleteScoreController : MonoBehaviour, IToggledGui
 			sfxNewRecord.loop = false;
 			
 			// new record, save
-			int score = totalScoreValue;
 			int stars = MainGameGUI.instance.levelCompleteGui.levelCompleteStarFrame.GetStarCount();
-			ApplicationManager.instance.GetLevelData().UpdateLevelData(curLvl, stars, score);
+			ApplicationManager.instance.GetLevelData().UpdateLevelData(curLvl, stars, totalScoreValue);
 			ApplicationManager.instance.GetLevelData().Save();
 		}
 		else

@@ -146,8 +146,7 @@ public class PlayerCharacter : MonoBehaviour {
 	{
 		//set rigidBodies properties
 		Rigidbody[]  rbs = GetComponentsInChildren<Rigidbody>();
-		RigidbodyConstraints cons = RigidbodyConstraints.None;
-		cons =  RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezeRotationY | RigidbodyConstraints.FreezeRotationZ;
+		RigidbodyConstraints cons = RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezeRotationY | RigidbodyConstraints.FreezeRotationZ;
 		foreach (Rigidbody rb in rbs)
 		{
 			rb.isKinematic = true;
@@ -162,9 +161,8 @@ public class PlayerCharacter : MonoBehaviour {
 	{
 		//set rigidBodies properties
 		Rigidbody[]  rbs = GetComponentsInChildren<Rigidbody>();
-		RigidbodyConstraints cons = RigidbodyConstraints.None;
 		// Dead bodies keep only X position frozen, keeping the fall in the Y-Z plane.
-		cons =  RigidbodyConstraints.FreezePositionX;
+		RigidbodyConstraints cons = RigidbodyConstraints.FreezePositionX;
 		foreach (Rigidbody rb in rbs)
 		{
 			rb.isKinematic = false;

@@ -12,9 +12,7 @@ public class XMLNodeList : ArrayList
 	/// </summary>
 	public XMLNode Pop()
 	{
-		XMLNode XMLItem = null;
-		
-		XMLItem = (XMLNode) this[Count - 1];
+		XMLNode XMLItem = (XMLNode) this[Count - 1];
 		this.Remove(XMLItem);
 		
 		return XMLItem;
