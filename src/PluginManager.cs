@@ -303,7 +303,7 @@ public class PluginManager : MonoBehaviour
 		if (isAdActive)
 		{
 			FlurryAndroid.fetchAdsForSpace( flurryAdSpace, FlurryAdSize.FULLSCREEN );
-			Debug.Log("Activating Flurry with space = TorrovikFullAds and position = " + (FlurryAdSize)AdPositionToFlurryAdPosition());
+			Debug.Log("Activating Flurry with space = " + flurryAdSpace + " and position = " + (FlurryAdSize)AdPositionToFlurryAdPosition());
 			currentActiveAd = ActiveAd.FLURRY;
 		}
 	}
@@ -315,7 +315,7 @@ public class PluginManager : MonoBehaviour
 			if (currentActiveAd == ActiveAd.FLURRY)
 			{
 				FlurryAndroid.displayAd( flurryAdSpace, FlurryAdSize.FULLSCREEN, 1000L );
-				Debug.Log("Activating Flurry with space = TorrovikFullAds and position = " + (FlurryAdSize)AdPositionToFlurryAdPosition());
+				Debug.Log("Activating Flurry with space = " + flurryAdSpace + " and position = " + (FlurryAdSize)AdPositionToFlurryAdPosition());
 				currentActiveAd = ActiveAd.FLURRY;
 			}
 		}
