@@ -14,15 +14,15 @@ internal class RSA
         Type type = Type.GetType("Mono.Security.ASN1");
 
         ConstructorInfo constructor = type.GetConstructor(new Type[] { typeof(byte[]) });
-        PropertyInfo p1 = type.GetProperty("Value");
-        PropertyInfo p2 = type.GetProperty("Item");
+        PropertyInfo valueProperty = type.GetProperty("Value");
+        PropertyInfo itemProperty = type.GetProperty("Item");
         // called the constructor, note: new is a reserved keyword
         object asn1RSAPublicKey = constructor.Invoke(new object[] { Base64Decoded });
 
         // Child 1 of the outer sequence is the key bit string; child 0 is the algorithm
         // identifier.
-        object publicKeyAsn = p2.GetValue(asn1RSAPublicKey, new object[] { 1 });
-        byte[] publicKeyValue = (byte[])p1.GetValue(publicKeyAsn, null);
+        object publicKeyAsn = itemProperty.GetValue(asn1RSAPublicKey, new object[] { 1 });
+        byte[] publicKeyValue = (byte[])valueProperty.GetValue(publicKeyAsn, null);
 
         // The first byte of the bit string is its unused-bits count, so it is dropped before the
         // rest is parsed as the inner sequence.
@@ -31,9 +31,9 @@ internal class RSA
 
         asn1RSAPublicKey = constructor.Invoke(new object[] { asnPublicKey });
         // In the inner sequence, child 0 is the modulus and child 1 the exponent.
-        object asn1Modulus = p2.GetValue(asn1RSAPublicKey, new object[] { 0 });
-        object asn1Exponent = p2.GetValue(asn1RSAPublicKey, new object[] { 1 });
-        modulus = (byte[])p1.GetValue(asn1Modulus, null);
-        exponent = (byte[])p1.GetValue(asn1Exponent, null);
+        object asn1Modulus = itemProperty.GetValue(asn1RSAPublicKey, new object[] { 0 });
+        object asn1Exponent = itemProperty.GetValue(asn1RSAPublicKey, new object[] { 1 });
+        modulus = (byte[])valueProperty.GetValue(asn1Modulus, null);
+        exponent = (byte[])valueProperty.GetValue(asn1Exponent, null);
     }
 }
